@@ -53,10 +53,9 @@ namespace UpdateLauncher
 
 		public static bool TryReachCompanySite()
 		{
-			Uri uri = new Uri(DVDVideoSoft.Utils.DvsUrls.CompanyRootUrl);
-
 			try
 			{
+				Uri uri = new Uri(DVDVideoSoft.Utils.DvsUrls.CompanyRootUrl);
 				var request = WebRequest.Create(uri);
 				var response = request.GetResponse();
                 response.Close();
