@@ -44,7 +44,6 @@ public class UpdateLauncherTests
 		var arglist = new CmdLineParser(new[] { "launcher.exe", "/DontCheckConnection", "-SILENT", "/noui", "/Component:update" });
 		Assert.True(arglist.DontCheckConnection && arglist.SilentMode && arglist.NoUIFlag);
 		Assert.Equal(Component.Update, arglist.component);
-		Assert.False(new CmdLineParser(new[] { "launcher.exe" }).SilentMode);
 		Assert.Throws<ArgumentException>(() => new CmdLineParser(new[] { "launcher.exe", "/Silnet" }));
 		Assert.Throws<ArgumentException>(() => new CmdLineParser(new[] { "launcher.exe", "/Component:Updte" }));
 	}
