@@ -46,8 +46,14 @@ namespace UpdateLauncher
                 catch (DVDVideoSoft.AppFxApi.CaughtAndHandledException)
                 {
                 }
-                catch (Exception)
+                catch (NoStartupFormException)
                 {
+                    // With /NoUI no main form is created, and Run ends here.
+                }
+                catch (Exception ex)
+                {
+                    Console.Error.WriteLine(ex);
+                    Environment.ExitCode = 1;
                 }
         }
 

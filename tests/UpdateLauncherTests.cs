@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -46,6 +47,9 @@ public class UpdateLauncherTests
 		Assert.Equal(Component.Update, arglist.component);
 		Assert.Throws<ArgumentException>(() => new CmdLineParser(new[] { "launcher.exe", "/Silnet" }));
 		Assert.Throws<ArgumentException>(() => new CmdLineParser(new[] { "launcher.exe", "/Component:Updte" }));
+		var run = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(UpdateBootstrap).Assembly.Location + "\" /Silnet") { UseShellExecute = false });
+		run.WaitForExit();
+		Assert.Equal(1, run.ExitCode);
 	}
 
 	[Fact]
