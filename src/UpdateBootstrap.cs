@@ -100,8 +100,7 @@ namespace UpdateLauncher
 	        protected override void OnCreateMainForm()
 	        {
 				// _arglist is null when CmdLineParser threw, so no form is created.
-				var f = UpdateBootstrap._arglist;
-				if(null != f)
+				if(null != UpdateBootstrap._arglist)
 				{
 	                if (UpdateBootstrap._arglist.NoUIFlag == false)
 	                {
